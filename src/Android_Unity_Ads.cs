@@ -77,7 +77,7 @@ public class Android_Unity_Ads : MonoBehaviour {
 			SetTask.ins.SetCion();
 			break;
 		case "2":
-            ArrowFindPath.ins.SetFuHuo();
+            GameUI.ins.SetFuHuo();
             break;
         case "3":
 			GameUI.ins.Setjinbix2();

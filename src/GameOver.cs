@@ -46,6 +46,6 @@ public class GameOver : MonoBehaviour {
         TopOnManager.showVideo(relive);
     }
     public void relive() {
-        ArrowFindPath.ins.SetFuHuo();
+        GameUI.ins.SetFuHuo();
     }
 }

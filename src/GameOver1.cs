@@ -43,6 +43,6 @@ public class GameOver1 : MonoBehaviour {
     /// SetFuHuo is passed directly as the video-completion callback.
     /// </summary>
     public void GetFuhuo() {
-        TopOnManager.showVideo(ArrowFindPath.ins.SetFuHuo);
+        TopOnManager.showVideo(GameUI.ins.SetFuHuo);
     }
 }
