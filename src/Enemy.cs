@@ -408,6 +408,8 @@ public class Enemy : MonoBehaviour
     {
         bullet.SetActive(true);
         StartCoroutine(timeSet());
+        //火焰烧到玩家 游戏失败
+        GameUI.ins.GameOver();
     }
 
     public void OnCease_fire()//关闭火焰

@@ -70,4 +70,12 @@ public class PlayerMove : MonoBehaviour {
             }
         }
     }
+    //碰到敌人 击杀敌人
+    void OnTriggerEnter(Collider collider)
+    {
+        if (collider.tag == "enemy")
+        {
+            collider.GetComponent<Enemy>().Die();
+        }
+    }
 }

@@ -1,0 +1,219 @@
+// The host's part, which the engine plays in the real game: it builds each scene's objects when
+// the scene loads, presses the buttons and taps the screen. It starts the game at the splash
+// script Log and plays Level1 until Level2 has loaded.
+using System;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static string scene;
+
+    static Program()
+    {
+        SceneManager.sceneLoaded += (s, mode) => Build(s.name);
+    }
+
+    public static void Main()
+    {
+        NewGame(1);
+        Print();
+        Until(() => scene == "Main");
+        GameUI.ins.StartGame1();
+        Until(() => scene == "Level1");
+        int left = 0;
+        Until(() =>
+        {
+            int now = GameObject.FindGameObjectsWithTag("enemy").Length;
+            if (now != left) Print();
+            left = now;
+            Tap(GameObject.FindGameObjectWithTag("enemy"));
+            return GameUI.ins.Win.activeSelf;
+        });
+        Run(1);
+        Print();
+        GameUI.ins.StartGame();
+        Until(() => scene == "Level2");
+        Run(0.1f);
+        Print();
+    }
+
+    /// <summary>A new game: saved progress cleared, Random seeded, the splash scene loaded.</summary>
+    public static void NewGame(int seed)
+    {
+        foreach (string kept in new[] { "Data", "Ads" })
+            if (GameObject.Find(kept) != null) UnityEngine.Object.Destroy(GameObject.Find(kept));
+        Time.timeScale = 1;
+        PlayerPrefs.DeleteAll();
+        UnityEngine.Random.InitState(seed);
+        SceneManager.LoadScene("Log");
+        Engine.Frame();
+    }
+
+    public static void Run(float seconds)
+    {
+        for (float t = 0; t < seconds; t += 1 / 30f) Engine.Frame();
+    }
+
+    /// <summary>Runs frames until done, printing each scene as it loads; at most 2 minutes.</summary>
+    public static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 3600; i++)
+        {
+            string last = scene;
+            if (done()) return;
+            Engine.Frame();
+            if (scene != last) Print();
+        }
+        throw new TimeoutException("still in " + scene);
+    }
+
+    /// <summary>Taps the screen over a world object for the next frame.</summary>
+    public static void Tap(GameObject target)
+    {
+        if (target == null) return;
+        Input.mousePosition = Camera.main.WorldToScreenPoint(target.transform.position);
+        Input.mouseButtonUp = true;
+    }
+
+    static void Print()
+    {
+        Console.WriteLine("{0}: level {1}, guards left {2}, coins {3}, kills {4}", scene, DataUI.Instance.GetDataLevel(),
+            GameObject.FindGameObjectsWithTag("enemy").Length, DataUI.Instance.GetDataCoin(), DataUI.Instance.GetDataEnemy());
+    }
+
+    static GameObject Make(string name, string tag = "Untagged", GameObject parent = null, float x = 0, float y = 0, float z = 0)
+    {
+        var o = new GameObject(name) { tag = tag };
+        o.transform.parent = parent?.transform;
+        o.transform.localPosition = new Vector3(x, y, z);
+        return o;
+    }
+
+    static T With<T>(GameObject o) where T : Component, new() => o.AddComponent<T>();
+
+    static Text Label(GameObject ui, string name) => With<Text>(Make(name, parent: ui));
+
+    static Collider Box(GameObject o, float height, bool trigger)
+    {
+        var c = With<Collider>(o);
+        c.size = new Vector3(1, height, 1);
+        c.isTrigger = trigger;
+        return c;
+    }
+
+    public static void Build(string name)
+    {
+        scene = name;
+        if (name == "Log") Splash();
+        else if (name == "Main") Menu();
+        else if (name.StartsWith("Level")) Level();
+    }
+
+    static void Splash()
+    {
+        var data = Make("Data");
+        With<AudioSource>(data);
+        var dataUI = With<DataUI>(data);
+        var ads = Make("Ads");
+        With<TopOnManager>(ads);
+        With<TopOnHelper>(ads);
+        With<Android_Unity_Ads>(ads);
+        dataUI.objUI = data;
+        dataUI.objAsd = ads;
+        With<Log>(Make("Log"));
+    }
+
+    static void Menu()
+    {
+        var ui = Make("UI", "UI");
+        With<GameUI>(ui);
+        With<SetTask>(ui);
+        With<GifManager>(ui);
+        With<SetUI>(ui);
+    }
+
+    static void Level()
+    {
+        // The map: 265 cells on a grid, each an obstacle that SetExcel may switch on.
+        var map = Make("map");
+        for (int i = 0; i < 265; i++)
+        {
+            var cell = Make("cell" + i, parent: map, x: i % 13 * 1.5f, z: i / 13 * 1.5f);
+            With<NavMeshObstacle>(cell).enabled = false;
+            With<MeshRenderer>(cell);
+            Box(cell, 1, false);
+        }
+        With<SetExcel>(map);
+
+        var spawn = Make("enemyPos", "enemyPos");
+        float[,] spawns = { { 4, 8 }, { 14, 8 }, { 4, 18 }, { 14, 18 }, { 6, 28 }, { 12, 28 } };
+        for (int i = 0; i < 6; i++) Make("spawn" + i, parent: spawn, x: spawns[i, 0], y: 1, z: spawns[i, 1]);
+        var pos = Make("pos", "pos");
+        float[,] ways = { { 3, 5 }, { 15, 5 }, { 3, 15 }, { 15, 15 }, { 3, 25 }, { 15, 25 }, { 9, 20 } };
+        for (int i = 0; i < 7; i++) Box(Make("way" + i, "Enemypos" + (i + 1), pos, ways[i, 0], 0.5f, ways[i, 1]), 1, true);
+
+        var player = Make("player", "player", x: 9, y: 1, z: 2);
+        With<PlayerMove>(player);
+        With<NavMeshAgent>(player).speed = 8;
+        With<Animator>(player);
+        Box(player, 2, true);
+
+        var cam = Make("Main Camera", "MainCamera", x: 9, y: 32.5f, z: 10);
+        With<Camera>(cam);
+        With<CameraMovement>(cam);
+
+        var ui = Make("UI", "UI");
+        var gameUI = With<GameUI>(ui);
+        gameUI.Win = Make("Win", parent: ui);
+        gameUI.Win.SetActive(false);
+        gameUI.gameover = Make("gameover", parent: ui);
+        gameUI.gameover.SetActive(false);
+        var countdown = With<GameOver>(gameUI.gameover);
+        countdown.m_slider = With<Slider>(Make("slider", parent: gameUI.gameover));
+        countdown.m_image = With<Image>(Make("image", parent: gameUI.gameover));
+        gameUI.levelText = Label(ui, "level");
+        gameUI.CionText = Label(ui, "coins");
+        gameUI.CionText1 = Label(ui, "coins x2");
+        gameUI.enemyNumtext = Label(ui, "guards");
+        gameUI.dieEnemyNumText = Label(ui, "kills");
+        gameUI.X2 = Make("X2", parent: ui);
+        gameUI.Cion1 = Make("Cion1", parent: ui);
+        gameUI.Cion2 = Make("Cion2", parent: ui);
+
+        // Prefabs sit under an inactive holder, so only their copies play.
+        var prefabs = Make("prefabs");
+        prefabs.SetActive(false);
+        var addEnemy = With<AddEnemy>(Make("AddEnemy"));
+        addEnemy.enemy = new[] { Guard(prefabs), Guard(prefabs) };
+    }
+
+    static GameObject Guard(GameObject prefabs)
+    {
+        var guard = Make("guard", "enemy", prefabs);
+        var enemy = With<Enemy>(guard);
+        With<NavMeshAgent>(guard);
+        With<Animator>(guard);
+        Box(guard, 2, false);
+        enemy.SpotLight = With<Light>(Make("SpotLight", parent: guard));
+        enemy.bullet = Make("bullet", parent: guard);
+        enemy.bullet.SetActive(false);
+        enemy.DunPai = Make("DunPai", parent: guard);
+        enemy.DunPai.SetActive(false);
+        enemy.EnemySpeed = 4;
+        enemy.acceleration = 8;
+        enemy.angularSpeed = 120;
+        enemy.DiePos = Make("DiePos", "DiePos", prefabs);
+        Box(enemy.DiePos, 1, true);
+        enemy.jiangli = Make("coin", parent: prefabs);
+        With<Reward>(enemy.jiangli);
+        enemy.circleEnemy = Make("circleEnemy", parent: prefabs);
+        With<circleEnemy>(enemy.circleEnemy);
+        enemy.circle = Make("circle", parent: prefabs);
+        enemy.wenhao = Make("wenhao", parent: prefabs);
+        With<SetWenHao>(enemy.wenhao);
+        return guard;
+    }
+}
