@@ -45,6 +45,8 @@ public static class Program
     {
         foreach (string kept in new[] { "Data", "Ads" })
             if (GameObject.Find(kept) != null) UnityEngine.Object.Destroy(GameObject.Find(kept));
+        SceneManager.LoadScene("");
+        Engine.Frame();
         Time.timeScale = 1;
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(seed);
@@ -187,12 +189,12 @@ public static class Program
         var prefabs = Make("prefabs");
         prefabs.SetActive(false);
         var addEnemy = With<AddEnemy>(Make("AddEnemy"));
-        addEnemy.enemy = new[] { Guard(prefabs), Guard(prefabs) };
+        addEnemy.enemy = new[] { Guard(prefabs, "guard"), Guard(prefabs, "shield guard") };
     }
 
-    static GameObject Guard(GameObject prefabs)
+    static GameObject Guard(GameObject prefabs, string name)
     {
-        var guard = Make("guard", "enemy", prefabs);
+        var guard = Make(name, "enemy", prefabs);
         var enemy = With<Enemy>(guard);
         With<NavMeshAgent>(guard);
         With<Animator>(guard);

@@ -7,16 +7,18 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Starts each test on a new game, as the example does, and reads the log.</summary>
-public abstract class Game
+public abstract class Game : IDisposable
 {
     protected readonly StringWriter log = new StringWriter();
 
     protected Game()
     {
         Program.NewGame(1);
-        Engine.Frame();
         Console.SetError(log);
     }
+
+    // The engine logs a script's exception and goes on; a test fails on it.
+    public void Dispose() => Assert.DoesNotContain("Exception", log.ToString());
 
     protected static DataUI Data => DataUI.Instance;
 
@@ -26,6 +28,6 @@ public abstract class Game
         Program.Until(() => Program.scene == "Main");
         GameUI.ins.StartGame1();
         Program.Until(() => Program.scene == "Level1");
-        Engine.Frame();
+        Program.Run(0.1f);
     }
 }

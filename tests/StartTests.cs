@@ -18,6 +18,7 @@ public class StartTests : Game
     [Fact]
     public void AdsPlayTheVideoThenCallBackAndShowOrHideTheBanner()
     {
+        Engine.Frame();
         bool paid = false;
         TopOnManager.showVideo(() => paid = true);
         Assert.True(paid);
@@ -30,5 +31,19 @@ public class StartTests : Game
         Assert.True(ATBannerAd.Instance.shown);
         TopOnManager.showChaping();
         Assert.Contains("showInterstitialAd YOUR_INTERSTITIAL_PLACEMENT_ID", log.ToString());
+    }
+}
+
+public class StartRunTests : Game
+{
+    [Fact]
+    public void TheStartPlaysFromTheSplashToLevel2()
+    {
+        Program.Main();
+        Assert.Equal("Level2", Program.scene);
+        Assert.Equal(2, Data.GetDataLevel());
+        Assert.Equal(3, Data.GetDataEnemy());
+        Assert.True(Data.GetDataCoin() > 0);
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("enemy").Length);
     }
 }
