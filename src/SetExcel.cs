@@ -52,6 +52,7 @@ public class SetExcel : MonoBehaviour {
         FileStream fs = File.Open(Application.streamingAssetsPath + "/Map.xlsx", FileMode.Open, FileAccess.Read);
         IExcelDataReader data = ExcelReaderFactory.CreateOpenXmlReader(fs);
         DataSet dataSet = data.AsDataSet();
+        fs.Close();
         int columnNum = dataSet.Tables[level].Columns.Count;
         int rowNum = dataSet.Tables[level].Rows.Count;
         for (int i = 1; i < rowNum; i++)

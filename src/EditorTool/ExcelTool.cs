@@ -37,6 +37,7 @@ namespace EditorTool
             FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
             IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
             DataSet result = excelReader.AsDataSet();
+            stream.Close();
             // Reads the sheet at index num.
             columnNum = result.Tables[num].Columns.Count;
             rowNum = result.Tables[num].Rows.Count;
