@@ -20,8 +20,8 @@ namespace AnyThinkAds.Api
 
     public class ATSDKAPI
     {
-        public const int kATUserLocationUnknown = 0, kATUserLocationInEU = 1, kATUserLocationOutOfEU = 2;
-        public const int PERSONALIZED = 0, NONPERSONALIZED = 1, UNKNOWN = 2;
+        public const int kATUserLocationInEU = 1, kATUserLocationOutOfEU = 2;
+        public const int PERSONALIZED = 0, UNKNOWN = 2;
 
         // What this device answers: where the user is, and the consent level recorded so far.
         public static int location = kATUserLocationOutOfEU;

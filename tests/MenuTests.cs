@@ -55,7 +55,7 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void TheSpreadsheetMapAndTheEditorToolReadTheLevelsSheet()
+    public void TheSpreadsheetMapReadsTheLevelsSheet()
     {
         Level1();
         var rows = SetExcel.ins.LoadData();
@@ -65,7 +65,11 @@ public class MenuTests : Game
         SetExcel.ins.SetMap1();
         Assert.False(Cells[3].gameObject.activeSelf);
         Assert.Equal("xiangz3", Cells[4].GetComponent<Renderer>().sharedMaterial.name);
+    }
 
+    [Fact]
+    public void TheEditorToolReadsItsSheetIntoItems()
+    {
         ExcelTool.num = 2;
         var items = ExcelTool.CreateItemArrayWithExcel(Application.streamingAssetsPath + "/Map.xlsx");
         Assert.Equal(Enumerable.Range(2, 266).Select(r => ((4 * r + 2) % 5).ToString()), items.Select(i => i.itemId));
