@@ -94,16 +94,13 @@ public static class Program
         return o;
     }
 
-    static T With<T>(GameObject o) where T : Component, new() => o.AddComponent<T>();
+    static Text Label(GameObject ui, string name) => Make(name, parent: ui).AddComponent<Text>();
 
-    static Text Label(GameObject ui, string name) => With<Text>(Make(name, parent: ui));
-
-    static Collider Box(GameObject o, float height, bool trigger)
+    static void Box(GameObject o, float height, bool trigger)
     {
-        var c = With<Collider>(o);
+        var c = o.AddComponent<Collider>();
         c.size = new Vector3(1, height, 1);
         c.isTrigger = trigger;
-        return c;
     }
 
     public static void Build(string name)
@@ -117,24 +114,24 @@ public static class Program
     static void Splash()
     {
         var data = Make("Data");
-        With<AudioSource>(data);
-        var dataUI = With<DataUI>(data);
+        data.AddComponent<AudioSource>();
+        var dataUI = data.AddComponent<DataUI>();
         var ads = Make("Ads");
-        With<TopOnManager>(ads);
-        With<TopOnHelper>(ads);
-        With<Android_Unity_Ads>(ads);
+        ads.AddComponent<TopOnManager>();
+        ads.AddComponent<TopOnHelper>();
+        ads.AddComponent<Android_Unity_Ads>();
         dataUI.objUI = data;
         dataUI.objAsd = ads;
-        With<Log>(Make("Log"));
+        Make("Log").AddComponent<Log>();
     }
 
     static void Menu()
     {
         var ui = Make("UI", "UI");
-        With<GameUI>(ui);
-        With<SetTask>(ui);
-        With<GifManager>(ui);
-        With<SetUI>(ui);
+        ui.AddComponent<GameUI>();
+        ui.AddComponent<SetTask>();
+        ui.AddComponent<GifManager>();
+        ui.AddComponent<SetUI>();
     }
 
     static void Level()
@@ -144,11 +141,11 @@ public static class Program
         for (int i = 0; i < 265; i++)
         {
             var cell = Make("cell" + i, parent: map, x: i % 13 * 1.5f, z: i / 13 * 1.5f);
-            With<NavMeshObstacle>(cell).enabled = false;
-            With<MeshRenderer>(cell);
+            cell.AddComponent<NavMeshObstacle>().enabled = false;
+            cell.AddComponent<MeshRenderer>();
             Box(cell, 1, false);
         }
-        With<SetExcel>(map);
+        map.AddComponent<SetExcel>();
 
         var spawn = Make("enemyPos", "enemyPos");
         float[,] spawns = { { 4, 8 }, { 14, 8 }, { 4, 18 }, { 14, 18 }, { 6, 28 }, { 12, 28 } };
@@ -158,24 +155,24 @@ public static class Program
         for (int i = 0; i < 7; i++) Box(Make("way" + i, "Enemypos" + (i + 1), pos, ways[i, 0], 0.5f, ways[i, 1]), 1, true);
 
         var player = Make("player", "player", x: 9, y: 1, z: 2);
-        With<PlayerMove>(player);
-        With<NavMeshAgent>(player).speed = 8;
-        With<Animator>(player);
+        player.AddComponent<PlayerMove>();
+        player.AddComponent<NavMeshAgent>().speed = 8;
+        player.AddComponent<Animator>();
         Box(player, 2, true);
 
         var cam = Make("Main Camera", "MainCamera", x: 9, y: 32.5f, z: 10);
-        With<Camera>(cam);
-        With<CameraMovement>(cam);
+        cam.AddComponent<Camera>();
+        cam.AddComponent<CameraMovement>();
 
         var ui = Make("UI", "UI");
-        var gameUI = With<GameUI>(ui);
+        var gameUI = ui.AddComponent<GameUI>();
         gameUI.Win = Make("Win", parent: ui);
         gameUI.Win.SetActive(false);
         gameUI.gameover = Make("gameover", parent: ui);
         gameUI.gameover.SetActive(false);
-        var countdown = With<GameOver>(gameUI.gameover);
-        countdown.m_slider = With<Slider>(Make("slider", parent: gameUI.gameover));
-        countdown.m_image = With<Image>(Make("image", parent: gameUI.gameover));
+        var countdown = gameUI.gameover.AddComponent<GameOver>();
+        countdown.m_slider = Make("slider", parent: gameUI.gameover).AddComponent<Slider>();
+        countdown.m_image = Make("image", parent: gameUI.gameover).AddComponent<Image>();
         gameUI.levelText = Label(ui, "level");
         gameUI.CionText = Label(ui, "coins");
         gameUI.CionText1 = Label(ui, "coins x2");
@@ -188,18 +185,18 @@ public static class Program
         // Prefabs sit under an inactive holder, so only their copies play.
         var prefabs = Make("prefabs");
         prefabs.SetActive(false);
-        var addEnemy = With<AddEnemy>(Make("AddEnemy"));
+        var addEnemy = Make("AddEnemy").AddComponent<AddEnemy>();
         addEnemy.enemy = new[] { Guard(prefabs, "guard"), Guard(prefabs, "shield guard") };
     }
 
     static GameObject Guard(GameObject prefabs, string name)
     {
         var guard = Make(name, "enemy", prefabs);
-        var enemy = With<Enemy>(guard);
-        With<NavMeshAgent>(guard);
-        With<Animator>(guard);
+        var enemy = guard.AddComponent<Enemy>();
+        guard.AddComponent<NavMeshAgent>();
+        guard.AddComponent<Animator>();
         Box(guard, 2, false);
-        enemy.SpotLight = With<Light>(Make("SpotLight", parent: guard));
+        enemy.SpotLight = Make("SpotLight", parent: guard).AddComponent<Light>();
         enemy.bullet = Make("bullet", parent: guard);
         enemy.bullet.SetActive(false);
         enemy.DunPai = Make("DunPai", parent: guard);
@@ -210,12 +207,12 @@ public static class Program
         enemy.DiePos = Make("DiePos", "DiePos", prefabs);
         Box(enemy.DiePos, 1, true);
         enemy.jiangli = Make("coin", parent: prefabs);
-        With<Reward>(enemy.jiangli);
+        enemy.jiangli.AddComponent<Reward>();
         enemy.circleEnemy = Make("circleEnemy", parent: prefabs);
-        With<circleEnemy>(enemy.circleEnemy);
+        enemy.circleEnemy.AddComponent<circleEnemy>();
         enemy.circle = Make("circle", parent: prefabs);
         enemy.wenhao = Make("wenhao", parent: prefabs);
-        With<SetWenHao>(enemy.wenhao);
+        enemy.wenhao.AddComponent<SetWenHao>();
         return guard;
     }
 }
