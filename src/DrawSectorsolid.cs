@@ -48,6 +48,7 @@ public class DrawSectorSolid : MonoBehaviour
         mesh.vertices = vertices.ToArray();
         mesh.triangles = triangles;
 
+        Destroy(mf.sharedMesh);// Frees the previous frame's mesh.
         mf.mesh = mesh;
         mr.material.shader = shader;
         // Alpha 0.2 keeps the cone see-through.
@@ -64,7 +65,7 @@ public class DrawSectorSolid : MonoBehaviour
     /// <param name="radius">半径（长度）</param>
     public static void ToDrawSectorSolid(Transform t, Vector3 center, float angle, float radius)
     {
-        // With the loop below, 98 points are added: the center plus 97 on the arc.
+        // With the loop below, 102 points are added: the center plus 101 on the arc, -angle/2 to angle/2.
         int pointCount = 100;
         //画一个类似扇形的三角面
         //计算扇形面积，切分扇形
@@ -72,7 +73,7 @@ public class DrawSectorSolid : MonoBehaviour
         Vector3 forward = t.forward;/*获得面向的前方的向量，右手和手掌一样面向前方*/
         List<Vector3> vertices = new List<Vector3>();/*定义扇形点列表，用于接收点的坐标信息添加*/
         vertices.Add(center);/*开始第一个点为圆心，圆弧第一个点与圆心重合，后续逆时针沿圆弧开始*/
-        for (int i = 1; i < pointCount - 1; i++)/*去掉第一个，将圆弧第一个点与圆心重合，因此减完*/
+        for (int i = 1; i <= pointCount + 1; i++)/*去掉第一个，将圆弧第一个点与圆心重合，因此减完*/
         {
             /*获得某个角度下的扇形边缘的点，是变换矩阵前方向量的偏移值。（euler中，X对应x轴-右手-红色的箭头，Y轴对应heading-上方-绿色箭头-自转，Z轴对应反方向-蓝色向前的箭头）*/
             Vector3 pos = Quaternion.Euler(0, -angle / 2 + dangle * (i - 1), 0) * forward * radius + center;

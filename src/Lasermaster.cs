@@ -43,7 +43,7 @@ public class Lasermaster : MonoBehaviour
         Quaternion rightRotation = transform.rotation * Quaternion.AngleAxis(_fowardSector / 2, Vector3.up);
         Quaternion leftRotation = transform.rotation * Quaternion.AngleAxis(_fowardSector / 2, Vector3.down);
         //确定射线
-        Vector3 startPos = transform.position + Vector3.forward * Length;
+        Vector3 startPos = Vector3.forward * Length;
         Vector3 endPosRight = leftRotation * startPos;
         Vector3 endPosLeft = rightRotation * startPos;
         //Ray

@@ -26,8 +26,8 @@ public class Reward : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // A coroutine starts every frame, so CionMove and AddCoin run once per frame after 0.5
-        // seconds until Destroy takes effect 0.2 seconds later.
+        // A coroutine starts every frame, so CionMove runs once per frame after 0.5 seconds until
+        // Destroy takes effect 0.2 seconds later; only the first credits the coin.
         StartCoroutine(Wait());
     }
 
@@ -39,7 +39,7 @@ public class Reward : MonoBehaviour
         }
         pos = GameObject.FindGameObjectWithTag("player");
         transform.position = Vector3.MoveTowards(transform.position, pos.transform.position, 100 * Time.deltaTime);
-        AddCoin();
+        if (cionNum == 0) AddCoin();
         Destroy(gameObject, 0.2f);
     }
 

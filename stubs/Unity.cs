@@ -17,7 +17,7 @@ namespace UnityEngine
     {
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Coroutine> routines = new List<Coroutine>();
-        internal static List<KeyValuePair<GameObject, float>> dying = new List<KeyValuePair<GameObject, float>>();
+        internal static List<KeyValuePair<Object, float>> dying = new List<KeyValuePair<Object, float>>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         internal static int frame;
 
@@ -69,9 +69,10 @@ namespace UnityEngine
 
         internal static List<T> Components<T>() => Live().SelectMany(o => o.components.OfType<T>()).ToList();
 
-        internal static void Kill(GameObject g)
+        internal static void Kill(Object o)
         {
-            if (g.destroyed) return;
+            if (o == null) return;
+            if (!(o is GameObject g)) { o.destroyed = true; return; }
             foreach (Transform t in g.transform) Kill(t.gameObject);
             g.transform.parent = null;
             g.destroyed = true;
@@ -98,7 +99,7 @@ namespace UnityEngine
             ReferenceEquals(a, null) || a.destroyed ? ReferenceEquals(b, null) || b.destroyed : !ReferenceEquals(b, null) && !b.destroyed && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static void Destroy(GameObject obj, float t = 0) => Engine.dying.Add(new KeyValuePair<GameObject, float>(obj, Time.now + t));
+        public static void Destroy(Object obj, float t = 0) => Engine.dying.Add(new KeyValuePair<Object, float>(obj, Time.now + t));
 
         public static void DontDestroyOnLoad(GameObject target) => target.kept = true;
 
@@ -612,6 +613,7 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh;
+        public Mesh sharedMesh => mesh;
     }
 
     public class Renderer : Component

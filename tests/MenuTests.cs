@@ -70,6 +70,8 @@ public class MenuTests : Game
     [Fact]
     public void TheEditorToolReadsItsSheetIntoItems()
     {
+        var first = ExcelTool.CreateItemArrayWithExcel(Application.streamingAssetsPath + "/Map.xlsx");
+        Assert.Equal(Enumerable.Range(2, 266).Select(r => (2 * r % 5).ToString()), first.Select(i => i.itemId));
         ExcelTool.num = 2;
         var items = ExcelTool.CreateItemArrayWithExcel(Application.streamingAssetsPath + "/Map.xlsx");
         Assert.Equal(Enumerable.Range(2, 266).Select(r => ((4 * r + 2) % 5).ToString()), items.Select(i => i.itemId));

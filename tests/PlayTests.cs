@@ -60,6 +60,12 @@ public class PlayTests : Game
         Assert.True(guard.GetComponent<NavMeshAgent>().isStopped);
         Assert.True(guard.GetComponent<Animator>().GetBool("Attack"));
         Assert.Equal(guard.EnemySpeed, guard.GetComponent<NavMeshAgent>().speed);
+
+        // A side ray, 25 degrees off forward, sees the player too.
+        var other = Guards.Last().GetComponent<Enemy>();
+        Player.transform.position = other.transform.position + Quaternion.Euler(0, 25, 0) * other.transform.forward * 5;
+        Engine.Frame();
+        Assert.Equal(Color.red, other.SpotLight.color);
     }
 
     [Fact]
@@ -142,8 +148,8 @@ public class PlayTests : Game
         Assert.True(Vector3.Distance(coin.transform.position, Player.transform.position) < 0.01f);
         Program.Run(0.5f);
         Assert.Null(GameObject.Find("coin(Clone)"));
-        Assert.True(Data.GetDataCoin() > 0);
-        Assert.Equal(Data.GetDataCoin(), Reward.Coin - session);
+        Assert.Equal(1, Data.GetDataCoin());
+        Assert.Equal(1, Reward.Coin - session);
 
         Object.Destroy(Player);
         var stays = Object.Instantiate(prefab, new Vector3(5, 0.3f, 5), Quaternion.identity);
@@ -198,8 +204,11 @@ public class PlayTests : Game
         Engine.Frame();
         var mesh = GameObject.Find("mesh");
         Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "mesh");
-        Assert.Equal(99, mesh.GetComponent<MeshFilter>().mesh.vertices.Length);
-        Assert.Equal(97 * 3, mesh.GetComponent<MeshFilter>().mesh.triangles.Length);
+        var fan = mesh.GetComponent<MeshFilter>().mesh;
+        Assert.Equal(102, fan.vertices.Length);
+        Assert.Equal(100 * 3, fan.triangles.Length);
+        Engine.Frame();
+        Assert.True(fan == null);
         Assert.Equal(new Color(1, 1, 1, 0.2f), mesh.GetComponent<MeshRenderer>().material.color);
     }
 

@@ -47,6 +47,6 @@ namespace EditorTool
         /// <summary>
         /// Selects which sheet ReadExcel reads.
         /// </summary>
-        public static int num = 103;
+        public static int num = 0;
     }
 }
