@@ -302,7 +302,7 @@ public class Enemy : MonoBehaviour
             Target = butArray[num];
             if (faxiandiren == false && faxianDie == false)
             {
-                GetComponent<NavMeshAgent>().speed = (float)1.5;
+                GetComponent<NavMeshAgent>().speed = 1.5f;
             }
 
         }
@@ -313,7 +313,7 @@ public class Enemy : MonoBehaviour
             Target = butArray[num];
             if (faxiandiren == false && faxianDie == false)
             {
-                GetComponent<NavMeshAgent>().speed = (float)1.5;
+                GetComponent<NavMeshAgent>().speed = 1.5f;
             }
         }
 
@@ -323,7 +323,7 @@ public class Enemy : MonoBehaviour
             Target = butArray[num];
             if (faxiandiren == false && faxianDie == false)
             {
-                GetComponent<NavMeshAgent>().speed = (float)1.5;
+                GetComponent<NavMeshAgent>().speed = 1.5f;
             }
         }
 
@@ -333,7 +333,7 @@ public class Enemy : MonoBehaviour
             Target = butArray[num];
             if (faxiandiren == false && faxianDie == false)
             {
-                GetComponent<NavMeshAgent>().speed = (float)1.5;
+                GetComponent<NavMeshAgent>().speed = 1.5f;
             }
         }
 
@@ -343,7 +343,7 @@ public class Enemy : MonoBehaviour
             Target = butArray[num];
             if (faxiandiren == false && faxianDie == false)
             {
-                GetComponent<NavMeshAgent>().speed = (float)1.5;
+                GetComponent<NavMeshAgent>().speed = 1.5f;
             }
         }
 
@@ -354,7 +354,7 @@ public class Enemy : MonoBehaviour
             Target = butArray[num];
             if (faxiandiren == false && faxianDie == false)
             {
-                GetComponent<NavMeshAgent>().speed = (float)1.5;
+                GetComponent<NavMeshAgent>().speed = 1.5f;
             }
         }
 
@@ -365,7 +365,7 @@ public class Enemy : MonoBehaviour
             Target = butArray[num];
             if (faxiandiren == false && faxianDie == false)
             {
-                GetComponent<NavMeshAgent>().speed = (float)1.5;
+                GetComponent<NavMeshAgent>().speed = 1.5f;
             }
         }
 
@@ -376,7 +376,7 @@ public class Enemy : MonoBehaviour
             Target = butArray[num];
             if (faxiandiren == false && faxianDie == false)
             {
-                GetComponent<NavMeshAgent>().speed = (float)1.5;
+                GetComponent<NavMeshAgent>().speed = 1.5f;
             }
         }
 
@@ -386,7 +386,7 @@ public class Enemy : MonoBehaviour
         //碰到死亡角色停下看一会；
         if (collider.tag == "DiePos" && faxiandiren == false)
         {
-            GetComponent<NavMeshAgent>().speed = (float)1.5;
+            GetComponent<NavMeshAgent>().speed = 1.5f;
             if (agent != null)
             {
                 agent.isStopped = true;
