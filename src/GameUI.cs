@@ -84,7 +84,7 @@ public class GameUI : MonoBehaviour
         int s = DataUI.Instance.GetDataLevel();
         //进入每关统计
         num++;
-        TdScenes.event_lv(0, "关卡" + num, string.Empty);
+        TdScenes.event_lv(TdScenes.LV_BEGIN, "关卡" + num, string.Empty);
         //重置每关的奖励 为默认1个
         Reward.Coin = 1;
         // The scene loads on the next frame, so the level save below still runs.
@@ -105,7 +105,7 @@ public class GameUI : MonoBehaviour
         }
         int level = DataUI.Instance.GetDataLevel();
         //进入每关统计
-        TdScenes.event_lv(0, "关卡" + level, string.Empty);        
+        TdScenes.event_lv(TdScenes.LV_BEGIN, "关卡" + level, string.Empty);        
         SceneManager.LoadScene("Level" + level);
     }
 
@@ -124,14 +124,14 @@ public class GameUI : MonoBehaviour
         // re blocks repeat wins until set_re flips it back.
         if (re) return;
         //通关统计
-        TdScenes.event_lv(1, "关卡" + SetExcel.ins.level, string.Empty);       
+        TdScenes.event_lv(TdScenes.LV_COMPLET, "关卡" + SetExcel.ins.level, string.Empty);       
         // Pre-increment counts wins, so an interstitial shows on wins 5, 10, 15 and so on.
         if ((++TopOnHelper.Instance._count % 5 == 0) && TopOnHelper.Instance._count != 0)
         {
             TopOnManager.showChaping();
         }else if (TopOnHelper.banner_close)
         {
-            TopOnManager.showBanner(1);
+            TopOnManager.showBanner(TopOnManager.Banner_BOTTOM);
         }
         else { TopOnManager.bannerVisible(true); }
         re = !re;
@@ -158,7 +158,7 @@ public class GameUI : MonoBehaviour
     //游戏失败
     public void GameOver()
     {
-        TdScenes.event_lv(2, "关卡" + SetExcel.ins.level, "玩家死亡");
+        TdScenes.event_lv(TdScenes.LV_FAILED, "关卡" + SetExcel.ins.level, "玩家死亡");
         gameover.SetActive(true);
     }
     public void SetFuHuo()
