@@ -18,7 +18,6 @@ public class AudioSetting : MonoBehaviour
 		UI2.SetActive(false);
         // Starts with sound on; the audio state is not read back from Data.
         kaiguan = false;
-		GameObject Data = GameObject.Find("Data");
 	}
 
 

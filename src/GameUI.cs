@@ -81,7 +81,6 @@ public class GameUI : MonoBehaviour
 
         StartCoroutine(set_re());
         Win.SetActive(false);
-        int s = DataUI.Instance.GetDataLevel();
         //进入每关统计
         num++;
         TdScenes.event_lv(TdScenes.LV_BEGIN, "关卡" + num, string.Empty);

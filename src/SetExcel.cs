@@ -39,8 +39,7 @@ public class SetExcel : MonoBehaviour {
     {
         level = DataUI.Instance.GetDataLevel();
         //加载地图
-        string erji = level.ToString();
-        SetMap(erji);
+        SetMap(level.ToString());
     }
     /// <summary>
     /// Reads sheet number `level` and skips row 0 as the header. Empty cells are dropped, and each
