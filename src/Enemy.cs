@@ -121,12 +121,12 @@ public class Enemy : MonoBehaviour
         Quaternion leftRotation = transform.rotation * Quaternion.AngleAxis(_fowardSector / 2, Vector3.down);
         //确定射线
         Vector3 startPos = Vector3.forward * Length;
-        Vector3 endPosRight = leftRotation * startPos;
-        Vector3 endPosLeft = rightRotation * startPos;
+        Vector3 endPosLeft = leftRotation * startPos;
+        Vector3 endPosRight = rightRotation * startPos;
         //Ray
-        Ray ray1 = new Ray(gameObject.transform.position, endPosRight);
+        Ray ray1 = new Ray(gameObject.transform.position, endPosLeft);
         Ray ray2 = new Ray(gameObject.transform.position, transform.forward);
-        Ray ray3 = new Ray(gameObject.transform.position, endPosLeft);
+        Ray ray3 = new Ray(gameObject.transform.position, endPosRight);
         //Ray数组
         Ray[] rayArray = { ray1, ray2, ray3 };
         #endregion
