@@ -41,17 +41,17 @@ public class AddEnemy : MonoBehaviour
 
         // The level bands add up: level 11 spawns 4 of type 0 plus 2 of type 1; level 61 adds 3
         // more of each, and so on.
-        int num = DataUI.Instance.GetDataLevel();
+        int level = DataUI.Instance.GetDataLevel();
 
         
         //第1关 3个小兵
-        if (num <= 5)
+        if (level <= 5)
         {
             num1 = 3;
             for (int i = 1; i <= num1; i++)
             {
-                int num2 = Random.Range(0, 6);
-                Target = butArray[num2];
+                int index = Random.Range(0, 6);
+                Target = butArray[index];
                 // Only this first band checks that the array is non-empty; later bands assume
                 // enemy[0] and enemy[1] exist.
                 if (enemy.Length > 0)
@@ -60,14 +60,14 @@ public class AddEnemy : MonoBehaviour
         }
 
 
-        if (num > 5 )
+        if (level > 5 )
         {
             num1 = 4;
             // 0 to 3 inclusive gives four spawns, matching num1 = 4.
             for (int i = 0; i <= 3; i++)
             {
-                int num2 = Random.Range(0, 6);
-                Target = butArray[num2];
+                int index = Random.Range(0, 6);
+                Target = butArray[index];
                 Instantiate(enemy[0], Target.transform.position, Target.transform.rotation);
             }
         }
@@ -77,35 +77,35 @@ public class AddEnemy : MonoBehaviour
 
 
 
-        if (num > 10)
+        if (level > 10)
         {
             num1 = 6;
             for (int i = 0; i <= 1; i++)
             {
-                int num2 = Random.Range(0, 6);
-                Target = butArray[num2];
+                int index = Random.Range(0, 6);
+                Target = butArray[index];
                 Instantiate(enemy[1], Target.transform.position, Target.transform.rotation);
             }
         }
-        if (num > 30)
+        if (level > 30)
         {
             num1 = 8;
             for (int i = 0; i <= 1; i++)
             {
-                int num2 = Random.Range(0, 6);
-                Target = butArray[num2];
+                int index = Random.Range(0, 6);
+                Target = butArray[index];
                 Instantiate(enemy[1], Target.transform.position, Target.transform.rotation);
             }
         }
 
         //第60关 增加3个精英小兵 增加3个火炮老兵
-        if (num > 60)
+        if (level > 60)
         {
             num1 = 14;
             for (int i = 0; i <= 2; i++)
             {
-                int num2 = Random.Range(0, 6);
-                Target = butArray[num2];
+                int index = Random.Range(0, 6);
+                Target = butArray[index];
                 Instantiate(enemy[1], Target.transform.position, Target.transform.rotation);
                 Instantiate(enemy[0], Target.transform.position, Target.transform.rotation);
             }
@@ -114,7 +114,7 @@ public class AddEnemy : MonoBehaviour
 
 
         // Fixed spawn points 0 to 3 here rather than random ones.
-        if (num > 100)
+        if (level > 100)
         {
             for (int i = 0; i <= 3; i++)
             {

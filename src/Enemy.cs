@@ -43,7 +43,7 @@ public class Enemy : MonoBehaviour
 
     bool zhuangdaoqiang = false;
 
-    private RaycastHit hit1;
+    private RaycastHit hit;
 
 
     public int EnemySpeed;//敌人速度
@@ -192,7 +192,7 @@ public class Enemy : MonoBehaviour
         {
             // A hit on any of the three rays locks onto the player for good; nothing here clears
             // faxiandiren afterwards.
-            if (Physics.Raycast(rayArray[i], out hit1, _detectionLength) && hit1.collider.tag == "player")
+            if (Physics.Raycast(rayArray[i], out hit, _detectionLength) && hit.collider.tag == "player")
             {
 
                 agent.speed = EnemySpeed;
@@ -255,23 +255,23 @@ public class Enemy : MonoBehaviour
 
         /*当死亡点附近有敌人巡逻时，全部回到死亡点*/
 
-        GameObject[] tagObjs1 = GameObject.FindGameObjectsWithTag("enemy");
+        GameObject[] enemyObjs = GameObject.FindGameObjectsWithTag("enemy");
 
-        for (int i = 0; i < tagObjs1.Length; i++)
+        for (int i = 0; i < enemyObjs.Length; i++)
         {
-            float distance = Vector3.Distance(tagObjs1[i].transform.position, transform.position);
+            float distance = Vector3.Distance(enemyObjs[i].transform.position, transform.position);
 
             if (distance < 18)
             {
-                tagObjs1[i].GetComponent<Enemy>().faxianDie = true;
-                tagObjs1[i].GetComponent<Enemy>().objpos = go.transform;
+                enemyObjs[i].GetComponent<Enemy>().faxianDie = true;
+                enemyObjs[i].GetComponent<Enemy>().objpos = go.transform;
 
                 // Only guards that still have a wenhao prefab get sped up to 5 and show the
                 // marker.
-                if (!(tagObjs1[i].GetComponent<Enemy>().wenhao == null))
+                if (!(enemyObjs[i].GetComponent<Enemy>().wenhao == null))
                 {
-                    tagObjs1[i].GetComponent<NavMeshAgent>().speed = 5;
-                    tagObjs1[i].GetComponent<Enemy>().SetWenHao();
+                    enemyObjs[i].GetComponent<NavMeshAgent>().speed = 5;
+                    enemyObjs[i].GetComponent<Enemy>().SetWenHao();
                 }
 
             }
