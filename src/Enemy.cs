@@ -236,7 +236,7 @@ public class Enemy : MonoBehaviour
         }
 
         // The marker is spawned without rotation; the rotation is zeroed right after.
-        GameObject go = Instantiate(DiePos, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.localRotation);
+        GameObject go = Instantiate(DiePos, transform.position, transform.localRotation);
         go.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
         // Clears this guard's own question-mark prefab before it is destroyed.
         wenhao = null;

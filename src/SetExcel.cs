@@ -66,7 +66,7 @@ public class SetExcel : MonoBehaviour {
                 {
                     continue;
                 }
-                AllStr += cell + string.Empty;
+                AllStr += cell;
             }
             if (AllStr != null)
             {
